@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using JetBrains.Annotations;
 using JetBrains.Application;
@@ -14,12 +15,14 @@ namespace JetBrains.dotTrace.Configuration2Xml.Product.Components
     private readonly Lifetime myLifetime;
     private readonly ComponentContainer myContainer;
     private readonly ConfigurationSerializer mySerializer;
+    private readonly Type[] myConfigurationComponents;
 
     public ConfigurationManager(Lifetime lifetime, [NotNull] ComponentContainer container, [NotNull] ConfigurationSerializer serializer)
     {
       myLifetime = lifetime;
       myContainer = container;
       mySerializer = serializer;
+      myConfigurationComponents = GetType().Assembly.GetTypes().Where(type => type.IsDefined(typeof(ConfigurationComponentAttribute), false)).ToArray();
     }
 
     public void CreateNewConfig()
@@ -37,8 +40,7 @@ namespace JetBrains.dotTrace.Configuration2Xml.Product.Components
     private void OpenConfiguration([CanBeNull] FileSystemPath sourceFileName, [CanBeNull] ProfileConfiguration sourceConfiguration)
     {
       var lifetime = new Lifetime(myLifetime);
-      var components = GetType().Assembly.GetTypes().Where(type => type.IsDefined(typeof(ConfigurationComponentAttribute), false));
-      new ComponentContainer(myContainer, components)
+      new ComponentContainer(myContainer, myConfigurationComponents)
         .Register(lifetime)
         .Register(new ProfileConfigurationGrain(lifetime, sourceFileName, sourceConfiguration))
         .Compose();
