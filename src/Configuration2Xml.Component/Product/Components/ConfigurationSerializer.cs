@@ -32,14 +32,12 @@ namespace JetBrains.dotTrace.Configuration2Xml.Product.Components
           xmlDocument.Load(stream);
         }
 
-        {
-          var element = xmlDocument.SelectSingleElement("root");
-          if (element == null)
-            return null;
+        var element = xmlDocument.SelectSingleElement("root");
+        if (element == null)
+          return null;
 
-          configuration = new ProfileConfiguration();
-          configuration.ReadFromXml(myHostManager, element);
-        }
+        configuration = new ProfileConfiguration();
+        configuration.ReadFromXml(myHostManager, element);
       }
 
       return configuration;
