@@ -17,8 +17,7 @@ namespace JetBrains.dotTrace.Configuration2Xml.Product.Components
       [NotNull] ConfigurationPipeline pipeline)
     {
       var acceptAction = new AcceptConfigurationAction(pipeline.SaveConfiguration);
-      var source = config.SourceFileName;
-      if (source.IsNullOrEmpty())
+      if (config.SourceFileName.IsNullOrEmpty())
       {
         ConfiguratorViewModel = NewConfigurationWrapperViewModel.Wrap(
           wpfConfigurator.BuildNewLocalConfigurationViewModel(lifetime, ConfiguratorProfilationType.Sampling,
