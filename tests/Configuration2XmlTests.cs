@@ -23,14 +23,14 @@ namespace JetBrains.dotTrace.Configuration2Xml.Tests
   /// <summary>
   /// Builds the shell as Main does, without the message loop; run under an X display (xvfb-run).
   /// </summary>
-  public class JobsTests : IDisposable
+  public class Configuration2XmlTests : IDisposable
   {
     private readonly Lifetime myLifetime = new Lifetime();
     private readonly ComponentContainer myContainer;
     private readonly Form myWindow;
     private readonly string myDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
 
-    public JobsTests()
+    public Configuration2XmlTests()
     {
       myContainer = LauncherTabWell.Compose(myLifetime, Configuration2XmlInstaller.Configuration2XmlLauncher(null).Zone);
       myWindow = LauncherTabWell.CreateMainWindow(myLifetime, myContainer);
